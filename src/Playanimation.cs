@@ -17,11 +17,13 @@ public class Playanimation : MonoBehaviour{
 		print("playanimation");
 		// Restarts "Move" from its first frame on the default layer (-1), even while it is already
 		// playing.
+		anim.speed = 1;
 		anim.Play("Move",-1,0);
 	}
 	
 	public virtual void StopAnimation(){
 		anim=(Animator)GetComponent("Animator");
 		print("Stopanimation");
+		anim.speed = 0;
 	}
 }

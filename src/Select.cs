@@ -53,5 +53,6 @@ public class Select : MonoBehaviour{
 
     public virtual void Cancel()
     {
+        Application.Quit();
     }
 }

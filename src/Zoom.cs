@@ -91,6 +91,7 @@ public class Zoom : MonoBehaviour{
            // first click no previous clicks
            one_click = true;
             timer = Time.time;
+            time2 = 0;
 				
         }
 		
@@ -116,8 +117,8 @@ public class Zoom : MonoBehaviour{
 		
     }
 	
-	// A pending first tap expires after 0.5 s of accumulated frame time. time2 resets only here,
-	// so it can carry over from an earlier tap.
+	// A pending first tap expires after 0.5 s of accumulated frame time. time2 restarts with each
+	// first tap.
 	if(one_click){
 		time2+= Time.deltaTime;
 		if(time2>=0.5f){
