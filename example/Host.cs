@@ -154,12 +154,18 @@ public class Host
 			+ $" | select loading {OnOff(select.loadT)} {select.progressBar.fillAmount:0.##}"
 			+ $" | back loading {OnOff(loader.loadT)} {loader.progressBar.fillAmount:0.##}"
 			+ $" | bar {(menu.LowBar.activeSelf ? "open" : "closed")}"
-			+ $" | effects [{string.Join(" ", World.objects.Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name))}]"
+			+ $" | effects [{string.Join(" ", Clones())}]"
 			+ $" | model scale {model.transform.localScale} rotation {model.transform.localRotation.eulerAngles}"
 			+ $" | animator {animator.state ?? "idle"} speed {animator.speed}"
 			+ $" | shown [{string.Join(" ", panels.Where(p => p.activeSelf).Select(p => p.name))}]"
-			+ $" | skin {Size(Texture(skin.loadT1))} {Size(Texture(skin.loadT2))} {Size(Texture(skin.loadT3))}"
-			+ $" | buttons {Size(skin.Skin1Button.image.sprite?.texture)} {Size(skin.Skin2Button.image.sprite?.texture)} {Size(skin.Skin3Button.image.sprite?.texture)}";
+			+ $" | skin {string.Join(" ", new[] { skin.loadT1, skin.loadT2, skin.loadT3 }.Select(t => Size(Texture(t))))}"
+			+ $" | buttons {string.Join(" ", new[] { skin.Skin1Button, skin.Skin2Button, skin.Skin3Button }.Select(b => Size(b.image.sprite?.texture)))}";
+	}
+
+	// The effect clones in the scene.
+	public static string[] Clones()
+	{
+		return World.objects.Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name).ToArray();
 	}
 
 	public static Texture2D Texture(GameObject target)

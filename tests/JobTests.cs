@@ -19,11 +19,6 @@ public class JobTests : IDisposable
 			Assert.DoesNotContain("unknown", host.Run(line));
 	}
 
-	string[] Clones()
-	{
-		return World.objects.Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name).ToArray();
-	}
-
 	Vector3 Scale()
 	{
 		return host.model.transform.localScale;
@@ -43,7 +38,7 @@ public class JobTests : IDisposable
 	{
 		host.model.transform.position = new Vector3(1, 2, 3);
 		Run("Menu.OpenMenu", "Menu.CreateHeart", "Menu.CreateSnow");
-		Assert.Equal(new[] { "snow(Clone)" }, Clones());
+		Assert.Equal(new[] { "snow(Clone)" }, Host.Clones());
 		Assert.Equal("(1, 2, 3)", World.objects.Last().transform.position.ToString());
 		Assert.False(host.menu.LowBar.activeSelf || host.menu.openbar);
 		Run("Menu.OpenMenu");
@@ -56,7 +51,7 @@ public class JobTests : IDisposable
 		Run("Menu.CreateLeaf", "Menu.OpenMenu");
 		host.model.SetActive(false);
 		Run("Menu.CreateStar");
-		Assert.Empty(Clones());
+		Assert.Empty(Host.Clones());
 		Assert.False(host.menu.LowBar.activeSelf || host.menu.openbar);
 	}
 
@@ -64,9 +59,9 @@ public class JobTests : IDisposable
 	public void AnEffectRemovesItselfAfterFiveSeconds()
 	{
 		Run("Menu.CreateStar", "wait 4.9");
-		Assert.Single(Clones());
+		Assert.Single(Host.Clones());
 		Run("wait 0.2");
-		Assert.Empty(Clones());
+		Assert.Empty(Host.Clones());
 	}
 
 	[Fact]
