@@ -157,7 +157,7 @@ public class JobTests : IDisposable
 
 	public void Dispose()
 	{
-		for (int number = 1; number <= 3; number++)
+		for (int number = 1; number <= 3 && Directory.Exists(folder); number++)
 			File.Delete(folder + "/JobTests" + number + ".png");
 	}
 
