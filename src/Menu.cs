@@ -7,7 +7,7 @@ public class Menu : MonoBehaviour{
 	public bool openbar;
 	public GameObject MainModel;
 	
-	//Partical
+	//Particle effects
 	public GameObject heart;
 	public GameObject snow;
 	public GameObject star;
@@ -99,11 +99,11 @@ public class Menu : MonoBehaviour{
 	/// </summary>
 	public virtual void DestoryPartical()
 	{
-		GameObject Destroyparitcal;
-		Destroyparitcal=GameObject.FindGameObjectWithTag("Partical");
+		GameObject particle;
+		particle=GameObject.FindGameObjectWithTag("Partical");
 		
-		if(Destroyparitcal != null)
-		    Destroy(Destroyparitcal);
+		if(particle != null)
+		    Destroy(particle);
 	}
 	
 	
