@@ -6,14 +6,14 @@ public class Playanimation : MonoBehaviour{
 	
 	public virtual void Start(){
 		
-		anim=(Animator)GetComponent("Animator");
+		anim=GetComponent<Animator>();
 	}
 	
 	/// <summary>
 	/// The Animator is fetched on every call, so this works even if Start has not run yet.
 	/// </summary>
 	public virtual void PlayAnimation(){
-		anim=(Animator)GetComponent("Animator");
+		anim=GetComponent<Animator>();
 		print("playanimation");
 		// Restarts "Move" from its first frame on the default layer (-1), even while it is already
 		// playing.
@@ -22,7 +22,7 @@ public class Playanimation : MonoBehaviour{
 	}
 	
 	public virtual void StopAnimation(){
-		anim=(Animator)GetComponent("Animator");
+		anim=GetComponent<Animator>();
 		print("Stopanimation");
 		anim.speed = 0;
 	}
