@@ -44,10 +44,10 @@ public class Zoom : MonoBehaviour{
 
                       // Each axis is clamped between half and three times ModelSize. For example,
                       // ModelSize 2 gives a range of 1 to 6.
-                      float scalExMin = Mathf.Clamp(transform.localScale.x, ModelSize/2,
+                      float clampedX = Mathf.Clamp(transform.localScale.x, ModelSize/2,
                         ModelSize*3);
                     Vector3 ex = transform.localScale;
-                    ex.x = scalExMin;
+                    ex.x = clampedX;
                transform.localScale = ex;
 			    
 		
@@ -58,10 +58,10 @@ public class Zoom : MonoBehaviour{
                     ey.y= scaley;
             transform.localScale = ey;
 
-                      float scaleyMin = Mathf.Clamp(transform.localScale.y, ModelSize/2,
+                      float clampedY = Mathf.Clamp(transform.localScale.y, ModelSize/2,
                         ModelSize*3);
                     Vector3 eyy = transform.localScale;
-                    eyy.y= scaleyMin;
+                    eyy.y= clampedY;
                transform.localScale = eyy;
 			   
 			   
@@ -71,10 +71,10 @@ public class Zoom : MonoBehaviour{
                     ez.z= scalez;
             transform.localScale = ez;
 
-                      float scalezMin = Mathf.Clamp(transform.localScale.z, ModelSize/2,
+                      float clampedZ = Mathf.Clamp(transform.localScale.z, ModelSize/2,
                         ModelSize*3);
                     Vector3 ezz = transform.localScale;
-                    ezz.z= scalezMin;
+                    ezz.z= clampedZ;
                transform.localScale = ezz;
 	}
 		
