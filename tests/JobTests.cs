@@ -157,7 +157,9 @@ public class JobTests : IDisposable
 
 	public void Dispose()
 	{
-		for (int number = 1; number <= 3 && Directory.Exists(folder); number++)
+		if (!Directory.Exists(folder))
+			return;
+		for (int number = 1; number <= 3; number++)
 			File.Delete(folder + "/JobTests" + number + ".png");
 	}
 
